@@ -1,0 +1,72 @@
+/*
+ * Loads a top-positioned banner and an interstitial through Google Mobile Ads. RequestBanner
+ * creates and loads the banner, then loads the first interstitial through _request;
+ * requestNewInterstitial shows the current interstitial and at once replaces it with a freshly
+ * loading one, so each instance is shown only once.
+ */
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+/// <summary>
+/// Marker attribute whose constructor ignores its type argument; it adds no behaviour of its own.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : System.Attribute
+{
+    public MonoPInvokeCallbackAttribute(System.Type type) { }
+}
+
+public class ADmobTst : MonoBehaviour
+{
+
+    public BannerView bannerView;
+    public InterstitialAd mInterstitialAd;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    public void RequestBanner()
+    {
+        print("RequestBanner");
+        string adUnitId = "ca-app-pub-0000000000000000/0000000000";
+
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+
+        AdRequest request = new AdRequest.Builder().Build();
+
+        bannerView.LoadAd(request);
+        _request();
+    }
+
+    public void requestNewInterstitial()
+    {
+        mInterstitialAd.Show();
+        _request();
+    }
+
+    private void _request()
+    {
+        print("ShowInterstitia");
+        string adUnitId = "ca-app-pub-0000000000000000/1111111111";
+
+        mInterstitialAd = new InterstitialAd(adUnitId);
+
+        AdRequest request = new AdRequest.Builder().Build();
+
+        mInterstitialAd.LoadAd(request);
+    }
+
+    public void ShowBanner()
+    {
+        print("ShowBanner");
+        
+        bannerView.Show();
+    }
+}
