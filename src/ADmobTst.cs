@@ -1,8 +1,8 @@
 /*
  * Loads a top-positioned banner and an interstitial through Google Mobile Ads. RequestBanner
- * creates and loads the banner, then loads the first interstitial through _request;
- * requestNewInterstitial shows the current interstitial and at once replaces it with a freshly
- * loading one, so each instance is shown only once.
+ * creates and loads the banner, then loads a fresh interstitial through _request;
+ * requestNewInterstitial shows the current interstitial, if one exists yet, and at once replaces it
+ * with a freshly loading one, so each instance is shown only once.
  */
 using UnityEngine;
 using GoogleMobileAds.Api;
@@ -47,7 +47,7 @@ public class ADmobTst : MonoBehaviour
 
     public void requestNewInterstitial()
     {
-        mInterstitialAd.Show();
+        mInterstitialAd?.Show();
         _request();
     }
 
