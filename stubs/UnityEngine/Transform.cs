@@ -38,8 +38,6 @@ namespace UnityEngine
             set => SetParent(value);
         }
 
-        public int childCount => _children.Count;
-
         public void SetParent(Transform newParent)
         {
             var world = position;
