@@ -22,11 +22,11 @@ namespace UnityEngine
         /// <summary> Copies a GameObject with its components and children to the root, at a world position. </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var copy = ((GameObject)(Object)original).Copy(null);
+            var copy = (original as GameObject).Copy(null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return (T)(Object)copy;
+            return copy as T;
         }
 
         /// <summary> Takes a GameObject and its children out of the scene. </summary>
