@@ -44,6 +44,7 @@ public static class Program
     private static void Print(Scene scene)
     {
         var main = scene.Controller;
+        // The info screen stays active above the screen until ShowInfo slides it in.
         Console.WriteLine("> panels: " + string.Join(" ", scene.Panels
             .Where(p => p.activeSelf && p.transform.localPosition.y < Screen.height).Select(p => p.name)));
         Console.WriteLine("  texts: " + string.Join(" ", Texts(scene.Canvas.transform)
