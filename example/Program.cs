@@ -44,16 +44,22 @@ public static class Program
     private static void Print(Scene scene)
     {
         var main = scene.Controller;
-        // The info screen stays active above the screen until ShowInfo slides it in.
-        Console.WriteLine("> panels: " + string.Join(" ", scene.Panels
-            .Where(p => p.activeSelf && p.transform.localPosition.y < Screen.height).Select(p => p.name)));
+        Console.WriteLine("> panels: " + string.Join(" ", scene.Panels.Where(Shown).Select(p => p.name)));
         Console.WriteLine("  texts: " + string.Join(" ", Texts(scene.Canvas.transform)
             .Where(t => t.enabled && t.gameObject.activeInHierarchy).Select(t => t.name + "=" + t.text)));
+        var images = new[] { main.MainMonkey }
+            .Concat(Shown(main.InfoScreenGO) ? new[] { main.InfoScreenGO } : new GameObject[0])
+            .Concat(Shown(scene.Bonus.BonusGO) ? new[] { scene.Bonus.BonusMOnkey } : new GameObject[0]);
+        Console.WriteLine("  images: " + string.Join(" ", images.Select(i => i.name + "=" + i.GetComponent<Image>().sprite.name)));
         Console.WriteLine("  reels: " + string.Join(" | ", main.Drums.Select(d => string.Join(" ",
             Enumerable.Range(1, 3).Select(k => d.transform.GetChild(k).GetComponent<Image>().sprite.name)))));
         if (main.RiskRoundGO.activeSelf)
             Console.WriteLine("  cards: " + string.Join(" ", main.RiskRoundCards.Select(c => c.GetComponent<Image>().sprite.name)));
     }
+
+    // The info screen stays active above the screen until ShowInfo slides it in.
+    private static bool Shown(GameObject panel) =>
+        panel.activeSelf && panel.transform.localPosition.y < Screen.height;
 
     private static IEnumerable<Text> Texts(Transform parent) =>
         parent.Cast<Transform>().SelectMany(Texts).Prepend(parent.GetComponent<Text>()).Where(t => t != null);
