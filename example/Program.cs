@@ -47,10 +47,13 @@ public static class Program
         Console.WriteLine("> panels: " + string.Join(" ", scene.Panels.Where(Shown).Select(p => p.name)));
         Console.WriteLine("  texts: " + string.Join(" ", Texts(scene.Canvas.transform)
             .Where(t => t.enabled && t.gameObject.activeInHierarchy).Select(t => t.name + "=" + t.text)));
-        var images = new[] { main.MainMonkey }
-            .Concat(Shown(main.InfoScreenGO) ? new[] { main.InfoScreenGO } : new GameObject[0])
-            .Concat(Shown(scene.Bonus.BonusGO) ? new[] { scene.Bonus.BonusMOnkey } : new GameObject[0]);
-        Console.WriteLine("  images: " + string.Join(" ", images.Select(i => i.name + "=" + i.GetComponent<Image>().sprite.name)));
+        var images = new[]
+        {
+            main.MainMonkey, Shown(main.InfoScreenGO) ? main.InfoScreenGO : null,
+            Shown(scene.Bonus.BonusGO) ? scene.Bonus.BonusMOnkey : null
+        };
+        Console.WriteLine("  images: " + string.Join(" ", images.Where(i => i != null)
+            .Select(i => i.name + "=" + i.GetComponent<Image>().sprite.name)));
         Console.WriteLine("  reels: " + string.Join(" | ", main.Drums.Select(d => string.Join(" ",
             Enumerable.Range(1, 3).Select(k => d.transform.GetChild(k).GetComponent<Image>().sprite.name)))));
         if (main.RiskRoundGO.activeSelf)
