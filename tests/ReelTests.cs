@@ -121,11 +121,10 @@ public class ReelTests : GameTest
         Assert.False(Main.SpinBtn.interactable);
         Frames(40);
         Assert.True(Main.InfoScreenGO.transform.localPosition.y <= 20);
-        var page = Main.InfoScreenGO.GetComponent<UnityEngine.UI.Image>();
         Click("lines");
-        Assert.Equal("InfoSprites[2]", page.sprite.name);
+        Assert.Equal("InfoSprites[2]", Sprite(Main.InfoScreenGO));
         Click("bet", "bet");
-        Assert.Equal("InfoSprites[1]", page.sprite.name);
+        Assert.Equal("InfoSprites[1]", Sprite(Main.InfoScreenGO));
         Click("spin");
         Assert.Equal(Screen.height, Main.InfoScreenGO.transform.localPosition.y);
         Assert.Equal("100", Main.BalanceText.text);
