@@ -99,6 +99,7 @@ public class SpriteAnimation : MonoBehaviour
                                 else
                                 {
                                     StopAnimation(_animationTarget[i]);
+                                    i--;
                                 } 
                             }
                         }
@@ -126,6 +127,7 @@ public class SpriteAnimation : MonoBehaviour
                             else
                             {
                                 StopAnimation(_animationTarget[i]);
+                                i--;
                             }
                         }
                     }
