@@ -1,8 +1,9 @@
 /*
  * Loads a top-positioned banner and an interstitial through Google Mobile Ads. RequestBanner
- * creates and loads the banner, then loads a fresh interstitial through _request;
- * requestNewInterstitial shows the current interstitial, if one exists yet, and at once replaces it
- * with a freshly loading one, so each instance is shown only once.
+ * replaces the banner with a newly loading one, then loads a fresh interstitial through _request;
+ * requestNewInterstitial leaves an interstitial that is still loading alone, else shows the current
+ * one, if one exists yet, and at once replaces it with a freshly loading one, so each instance is
+ * shown only once. A replaced ad is destroyed.
  */
 using UnityEngine;
 using GoogleMobileAds.Api;
@@ -37,6 +38,7 @@ public class ADmobTst : MonoBehaviour
         print("RequestBanner");
         string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
+        bannerView?.Destroy();
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -47,6 +49,10 @@ public class ADmobTst : MonoBehaviour
 
     public void requestNewInterstitial()
     {
+        if (mInterstitialAd != null && !mInterstitialAd.IsLoaded())
+        {
+            return;
+        }
         mInterstitialAd?.Show();
         _request();
     }
@@ -56,6 +62,7 @@ public class ADmobTst : MonoBehaviour
         print("ShowInterstitia");
         string adUnitId = "ca-app-pub-0000000000000000/1111111111";
 
+        mInterstitialAd?.Destroy();
         mInterstitialAd = new InterstitialAd(adUnitId);
 
         AdRequest request = new AdRequest.Builder().Build();

@@ -85,13 +85,20 @@ public class MenuTests : GameTest
     public void MenuShowsTheLoadedInterstitialAndLoadsANewOne()
     {
         NewGame();
+        var loading = Scene.Ads.mInterstitialAd;
+        Click("menu");
+        Assert.Same(loading, Scene.Ads.mInterstitialAd);
+        Assert.DoesNotContain("Interstitial ca-app-pub-0000000000000000/1111111111 not loaded yet", Log.ToString());
+
+        Restart();
+        NewGame();
         Frames(60);
         var shown = Scene.Ads.mInterstitialAd;
         Log.GetStringBuilder().Clear();
         Click("menu");
         Assert.NotSame(shown, Scene.Ads.mInterstitialAd);
         Assert.Equal(new[] { "Interstitial ca-app-pub-0000000000000000/1111111111 shown", "ShowInterstitia",
-            "Interstitial ca-app-pub-0000000000000000/1111111111 loaded" },
+            "Interstitial ca-app-pub-0000000000000000/1111111111 loading" },
             Log.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
     }
 }

@@ -1,6 +1,8 @@
 /*
- * Stand-in for the Google Mobile Ads SDK: no ad server is reached. LoadAd marks an ad loaded and
- * Show writes to the engine's log what it shows, or that the ad is not loaded yet.
+ * Stand-in for the Google Mobile Ads SDK: no ad server is reached. A banner's LoadAd marks it loaded
+ * at once; an interstitial's loads over LoadSeconds of game time, as an ad from the network would.
+ * Show writes to the engine's log what it shows, or that the ad is not loaded yet, and Destroy
+ * leaves an ad unloaded for good.
  */
 using System;
 using UnityEngine;
@@ -40,23 +42,30 @@ namespace GoogleMobileAds.Api
 
         public void Show() =>
             Debug.Log(_loaded ? "Banner " + _adUnitId + " shown at " + _position : "Banner " + _adUnitId + " not loaded yet");
+
+        public void Destroy() => _loaded = false;
     }
 
     public class InterstitialAd
     {
+        private const float LoadSeconds = 0.5f;
         private readonly string _adUnitId;
-        private bool _loaded;
+        private float _loadedAt = float.PositiveInfinity;
 
         public InterstitialAd(string adUnitId) => _adUnitId = adUnitId;
 
         public void LoadAd(AdRequest request)
         {
-            _loaded = true;
-            Debug.Log("Interstitial " + _adUnitId + " loaded");
+            _loadedAt = Time.time + LoadSeconds;
+            Debug.Log("Interstitial " + _adUnitId + " loading");
         }
 
+        public bool IsLoaded() => Time.time >= _loadedAt;
+
         public void Show() =>
-            Debug.Log(_loaded ? "Interstitial " + _adUnitId + " shown" : "Interstitial " + _adUnitId + " not loaded yet");
+            Debug.Log(IsLoaded() ? "Interstitial " + _adUnitId + " shown" : "Interstitial " + _adUnitId + " not loaded yet");
+
+        public void Destroy() => _loadedAt = float.PositiveInfinity;
     }
 
     public class CustomNativeEventArgs : EventArgs
