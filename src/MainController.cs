@@ -61,7 +61,7 @@ public class MainController : MonoBehaviour
         { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 15, 20, 25, 50, 100, 200 };
 
     private readonly List<GameObject> stopAnim = new List<GameObject>();
-    private readonly List<int> stopAnimInt = new List<int>();
+    private readonly List<int> stopAnimStage = new List<int>();
     private List<Sprite> _mainMonkeySprites;
     private List<Sprite> _mainMonkeySpinSprites;
     private List<Sprite> _mainMonkeyWinSprites;
@@ -77,14 +77,14 @@ public class MainController : MonoBehaviour
 
 
     private List<List<GameObject>> ElementList = new List<List<GameObject>>();
-    private List<List<Sprite>> AvaibleSprite = new List<List<Sprite>>();
+    private List<List<Sprite>> AvailableSprites = new List<List<Sprite>>();
 
     public List<GameObject> Drums;
     private List<bool> move = new List<bool> { false, false, false, false, false };
     private float _endPlace;
 
 
-    private List<List<Vector2>> _allCood = new List<List<Vector2>>();
+    private List<List<Vector2>> _allCoords = new List<List<Vector2>>();
 
     private List<LineModel> Lines = new List<LineModel>();
 
@@ -168,16 +168,16 @@ public class MainController : MonoBehaviour
         _speed = Screen.height / 10f;
         for (var i = 0; i < Drums.Count; i++)
         {
-            _allCood.Add(new List<Vector2>());
-            AvaibleSprite.Add(new List<Sprite>(AllSprites));
+            _allCoords.Add(new List<Vector2>());
+            AvailableSprites.Add(new List<Sprite>(AllSprites));
             ElementList.Add(new List<GameObject>());
             foreach (Transform element in Drums[i].transform)
             {
-                _allCood[i].Add(element.gameObject.transform.position);
+                _allCoords[i].Add(element.gameObject.transform.position);
 
-                var newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                element.GetComponent<Image>().sprite = AvaibleSprite[i][newSprite];
-                AvaibleSprite[i].RemoveAt(newSprite);
+                var newSprite = Random.Range(0, AvailableSprites[i].Count);
+                element.GetComponent<Image>().sprite = AvailableSprites[i][newSprite];
+                AvailableSprites[i].RemoveAt(newSprite);
                 ElementList[i].Add(element.gameObject);
             }
         }
@@ -187,7 +187,7 @@ public class MainController : MonoBehaviour
         _bonus = FindObjectOfType<Bonus>();
         _endPlace = ElementList[0][4].transform.position.y;
         _animation = gameObject.AddComponent<SpriteAnimation>();
-        CHangeHelm();
+        ChangeHelm();
         _animation.MonkeyAnim = new List<List<Sprite>>
         {
             _mainMonkeySprites.GetRange(0, 6),
@@ -380,9 +380,9 @@ public class MainController : MonoBehaviour
         SureExit.SetActive(true);
     }
 
-    private void CHangeHelm()
+    private void ChangeHelm()
     {
-        print("CHangeHelm");
+        print("ChangeHelm");
         if (helmet)
         {
             _mainMonkeySprites = new List<Sprite>(MainMonkeySpritesHelm);
@@ -445,10 +445,10 @@ public class MainController : MonoBehaviour
         SetTotalBet();
     }
 
-    private void SetLine(int lineNum, bool withotSound = false)
+    private void SetLine(int lineNum, bool withoutSound = false)
     {
         print("set Line");
-        if (!withotSound)
+        if (!withoutSound)
             switch (lineNum)
             {
                 case 1:
@@ -497,7 +497,7 @@ public class MainController : MonoBehaviour
             if ((_currentLine * 2 + 1) * _currentBet < 45)
             {
                 helmet = false;
-                CHangeHelm();
+                ChangeHelm();
             }
         }
         else
@@ -505,7 +505,7 @@ public class MainController : MonoBehaviour
             if ((_currentLine * 2 + 1) * _currentBet >= 45)
             {
                 helmet = true;
-                CHangeHelm();
+                ChangeHelm();
             }
         }
     }
@@ -644,7 +644,7 @@ public class MainController : MonoBehaviour
         RiskRound();
     }
 
-    private void RiskEnd(bool Win)
+    private void RiskEnd(bool win)
     {
         AutoButton.interactable = true;
         SpinBtn.GetComponent<Image>().sprite = SpinBtnSprites[0];
@@ -659,7 +659,7 @@ public class MainController : MonoBehaviour
         RiskRoundGO.SetActive(false);
         _animation.StopAnimation(RiskMonkey, false);
 
-        if (Win)
+        if (win)
         {
             decideWin = true;
             _takeCurrentWin = true;
@@ -883,7 +883,7 @@ public class MainController : MonoBehaviour
                 switch (_action)
                 {
                     case 1:
-                        ShowAllCrads();
+                        ShowAllCards();
                         break;
                     case 2:
                         NewRiskRound();
@@ -1131,7 +1131,7 @@ public class MainController : MonoBehaviour
         }
     }
 
-    private void ShowAllCrads()
+    private void ShowAllCards()
     {
         for (var i = 1; i < RiskRoundCards.Count; i++)
         {
@@ -1165,7 +1165,7 @@ public class MainController : MonoBehaviour
     {
         for (var i = 0; i < stopAnim.Count; i++)
         {
-            switch (stopAnimInt[i])
+            switch (stopAnimStage[i])
             {
                 case 0:
                     if (stopAnim[i].transform.localPosition.y - _speed / 2 > 0 - Screen.height / 12.5f)
@@ -1175,7 +1175,7 @@ public class MainController : MonoBehaviour
                     }
                     else
                     {
-                        stopAnimInt[i] = 1;
+                        stopAnimStage[i] = 1;
                         _audio[0].clip = Sounds[4];
                         _audio[0].Play();
                     }
@@ -1188,7 +1188,7 @@ public class MainController : MonoBehaviour
                             stopAnim[i].transform.localPosition.y + _speed / 4);
                     }
                     else
-                        stopAnimInt[i] = 2;
+                        stopAnimStage[i] = 2;
 
                     break;
                 case 2:
@@ -1202,7 +1202,7 @@ public class MainController : MonoBehaviour
                         stopAnim[i].transform.localPosition =
                             new Vector2(stopAnim[i].transform.localPosition.x, 0);
                         stopAnim.RemoveAt(i);
-                        stopAnimInt.RemoveAt(i);
+                        stopAnimStage.RemoveAt(i);
                         if (stopAnim.Count == 0 && !move.Contains(true)) CheckWin();
                         return;
                     }
@@ -1227,9 +1227,9 @@ public class MainController : MonoBehaviour
                         if (Stop[i])
                         {
                             for (var k = 0; k < ElementList[i].Count; k++)
-                                ElementList[i][k].transform.position = _allCood[i][k];
+                                ElementList[i][k].transform.position = _allCoords[i][k];
                             stopAnim.Add(Drums[i]);
-                            stopAnimInt.Add(0);
+                            stopAnimStage.Add(0);
                             move[i] = false;
                             if (!move.Contains(true))
                             {
@@ -1245,18 +1245,18 @@ public class MainController : MonoBehaviour
                             ElementList[i][0].transform.position.y + (ElementList[i][0].transform.position.y -
                                                                       ElementList[i][1].transform.position.y));
                         var currentImg = ElementList[i][j].GetComponent<Image>();
-                        AvaibleSprite[i].Add(currentImg.sprite);
-                        var newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                        if (AvaibleSprite[i][newSprite].name.Equals("5"))
-                            newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                        if (AvaibleSprite[i][newSprite].name.Equals("8"))
-                            newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                        if (AvaibleSprite[i][newSprite].name.Equals("6"))
-                            newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                        if (AvaibleSprite[i][newSprite].name.Equals("7"))
-                            newSprite = Random.Range(0, AvaibleSprite[i].Count);
-                        currentImg.sprite = AvaibleSprite[i][newSprite];
-                        AvaibleSprite[i].RemoveAt(newSprite);
+                        AvailableSprites[i].Add(currentImg.sprite);
+                        var newSprite = Random.Range(0, AvailableSprites[i].Count);
+                        if (AvailableSprites[i][newSprite].name.Equals("5"))
+                            newSprite = Random.Range(0, AvailableSprites[i].Count);
+                        if (AvailableSprites[i][newSprite].name.Equals("8"))
+                            newSprite = Random.Range(0, AvailableSprites[i].Count);
+                        if (AvailableSprites[i][newSprite].name.Equals("6"))
+                            newSprite = Random.Range(0, AvailableSprites[i].Count);
+                        if (AvailableSprites[i][newSprite].name.Equals("7"))
+                            newSprite = Random.Range(0, AvailableSprites[i].Count);
+                        currentImg.sprite = AvailableSprites[i][newSprite];
+                        AvailableSprites[i].RemoveAt(newSprite);
                         var currentGO = ElementList[i][j];
                         ElementList[i].RemoveAt(j);
                         ElementList[i].Insert(0, currentGO);
@@ -1274,7 +1274,7 @@ public class MainController : MonoBehaviour
                 listOfSumbols.Last().Add(ElementList[i][j].GetComponent<Image>().sprite.name);
         }
 
-        var tempList = new List<List<string>>
+        var rows = new List<List<string>>
         {
             new List<string>
                 { listOfSumbols[0][0], listOfSumbols[1][0], listOfSumbols[2][0], listOfSumbols[3][0], listOfSumbols[4][0] },
@@ -1283,7 +1283,7 @@ public class MainController : MonoBehaviour
             new List<string>
                 { listOfSumbols[0][2], listOfSumbols[1][2], listOfSumbols[2][2], listOfSumbols[3][2], listOfSumbols[4][2] }
         };
-        listOfSumbols = tempList;
+        listOfSumbols = rows;
 
         for (var f = 0; f < 8; f++)
         {
@@ -1541,13 +1541,13 @@ public class MainController : MonoBehaviour
         }
     }
 
-    private void WinSome(int line, string symb, int num, bool bonus = false)
+    private void WinSome(int line, string symbol, int num, bool bonus = false)
     {
-        print("Line " + line + " Sumb " + symb + " num: " + num);
-        if (symb.Equals("8")) return;
+        print("Line " + line + " Sumb " + symbol + " num: " + num);
+        if (symbol.Equals("8")) return;
         //* bet
         var prizeMultiplicator = 0;
-        switch (symb)
+        switch (symbol)
         {
             case "0":
                 switch (num)
