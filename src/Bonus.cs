@@ -77,7 +77,7 @@ public class Bonus : MonoBehaviour
     private bool _textUp; // Поднимаются ли цифры выйгрыша
     private int _delay; // Задержка белой цифры что бы на экране одновременно был только приз и цифра
 
-    private Vector2 _startCood; // Координаты обезьяны в начале бонуса
+    private Vector2 _startCoord; // Координаты обезьяны в начале бонуса
     private bool moneyWin; // Показывать ли выйгрыш
     private int _currentTurn; // Текущий заход
 
@@ -107,7 +107,7 @@ public class Bonus : MonoBehaviour
         _controller = FindObjectOfType<MainController>();
         // World position captured once, to which the monkey returns at the start of the round and
         // of every turn.
-        _startCood = BonusMOnkey.transform.position;
+        _startCoord = BonusMOnkey.transform.position;
         
     }
 
@@ -116,7 +116,7 @@ public class Bonus : MonoBehaviour
 
         SaveHelm = (_controller._currentLine * 2 + 1) * _controller._currentBet >= 45; // Смотрим на ставку
 
-        BonusMOnkey.transform.position = _startCood; // Монку на старт
+        BonusMOnkey.transform.position = _startCoord; // Монку на старт
 
         BonusGO.SetActive(true); // Показываем
 
@@ -237,30 +237,30 @@ public class Bonus : MonoBehaviour
             {
 
                 // Counts numbers already at "0"; when every one is, the payout is finished.
-                int u = 0;
+                int paid = 0;
 
                 for (int i = 0; i < _winTexts.Count; i++)
                 {
                     if (!_winTexts[i].text.Equals("0"))
                     {
-                        int a = 1;
+                        int step = 1;
 
                         // Step size by total bet: up to 10 pays 1 per tick, 11 to 100 pays 10,
                         // over 100 pays 100. E.g. total 25 gives 10, so "37" goes 27, 17, 7, then
                         // the 7 is paid whole and the text becomes "0".
                         if ((_controller._currentLine * 2 + 1) * _controller._currentBet <= 10)
-                        { a = 1; print("1+"); }
+                        { step = 1; print("1+"); }
                         else
                         if ((_controller._currentLine * 2 + 1) * _controller._currentBet > 10 && (_controller._currentLine * 2 + 1) * _controller._currentBet <= 100)
-                        { a = 10; print("10+"); }
+                        { step = 10; print("10+"); }
                         else
                         if((_controller._currentLine * 2 + 1) * _controller._currentBet >100)
-                        { a = 100; print("100+"); }
-                        print(a);
-                        if (int.Parse(_winTexts[i].text) >= a)
+                        { step = 100; print("100+"); }
+                        print(step);
+                        if (int.Parse(_winTexts[i].text) >= step)
                         {
-                            _controller.SetWin(_controller._currentWin + a);
-                            _winTexts[i].text = (int.Parse(_winTexts[i].text) - a).ToString();
+                            _controller.SetWin(_controller._currentWin + step);
+                            _winTexts[i].text = (int.Parse(_winTexts[i].text) - step).ToString();
 
 
                         }
@@ -274,11 +274,11 @@ public class Bonus : MonoBehaviour
                     }
                     else
                     {
-                        u++;
+                        paid++;
                     }
                 }
-                // Also true at once when the list is empty, with Count and u both 0.
-                if (_winTexts.Count == u)
+                // Also true at once when the list is empty, with Count and paid both 0.
+                if (_winTexts.Count == paid)
                 {
                     for (int i = 0; i < _winTexts.Count; i++)
                     {
@@ -462,11 +462,11 @@ public class Bonus : MonoBehaviour
 
                 // The upper bound is exclusive, so every prize is equally likely and only index 0
                 // wins: with 4 prizes that is one chance in 4.
-                int _winId = Random.Range(0, PrizeList.Count);
-                _win = _winId == 0;
+                int prizeId = Random.Range(0, PrizeList.Count);
+                _win = prizeId == 0;
                 BonusMOnkey.GetComponent<Image>().sprite = _monkeyAfk[0];
-                _currentPrize.AddComponent<Image>().sprite = PrizeList[_winId];
-                _currentPrize.GetComponent<RectTransform>().sizeDelta = PrizeList[_winId].rect.size;
+                _currentPrize.AddComponent<Image>().sprite = PrizeList[prizeId];
+                _currentPrize.GetComponent<RectTransform>().sizeDelta = PrizeList[prizeId].rect.size;
                 // Parenting to the monkey makes the landing heights checked in FixedUpdate
                 // relative to the monkey.
                 _currentPrize.transform.SetParent(BonusMOnkey.transform);
@@ -482,8 +482,8 @@ public class Bonus : MonoBehaviour
             // Stage 2: after the win animation, spawns a win number that FixedUpdate raises before
             // NextTurn.
             case 2: // Как приз спрыгнул
-                GameObject _WInObj = Instantiate(WinNumsPrefab, new Vector2(_currentRope.transform.position.x, BonusMOnkey.transform.position.y * 1.2f), BonusMOnkey.transform.rotation); // Создаем выйгрышные цифры
-                _winTexts.Add(_WInObj.GetComponent<Text>());
+                GameObject winObject = Instantiate(WinNumsPrefab, new Vector2(_currentRope.transform.position.x, BonusMOnkey.transform.position.y * 1.2f), BonusMOnkey.transform.rotation); // Создаем выйгрышные цифры
+                _winTexts.Add(winObject.GetComponent<Text>());
                 // Parented beside the monkey, not to it, so the number stays when the monkey moves
                 // for the next turn.
                 _winTexts.Last().transform.SetParent(BonusMOnkey.transform.parent);
@@ -622,7 +622,7 @@ public class Bonus : MonoBehaviour
             _canPlay = true;
             _currentTurn++;
 
-            BonusMOnkey.transform.position = _startCood;
+            BonusMOnkey.transform.position = _startCoord;
             _animation.StopAnimation(BonusMOnkey, false);
             BonusMOnkey.GetComponent<Image>().sprite = _monkeyAfk[0];
             _animation.StartAnimation(BonusMOnkey, _monkeyAfk.GetRange(1, _monkeyAfk.Count - 1), 8, true, false, false);
