@@ -26,7 +26,7 @@ public class SpriteAnimation : MonoBehaviour
     /// out, positive is the Time.time the fade-out began, and negative is minus the Time.time the
     /// fade-in began.
     /// </summary>
-    private List<float> _delaytemp = new List<float>();
+    private List<float> _elapsed = new List<float>();
 
     private List<Image> _animationComponentTarget = new List<Image>();
 
@@ -61,21 +61,21 @@ public class SpriteAnimation : MonoBehaviour
             {
                 if (_specialAnim[i])
                 {
-                    if (_delaytemp[i] == 0)
+                    if (_elapsed[i] == 0)
                     {
                         // Example: with delay 6 the image fades to alpha 0 over 3 seconds.
                         _animationComponentTarget[i].CrossFadeAlpha(0, _delayList[i] / 2f, false);
-                        _delaytemp[i] = Time.time;
+                        _elapsed[i] = Time.time;
                     }
-                    else if (_delaytemp[i] > 0)
+                    else if (_elapsed[i] > 0)
                     {
-                        if (_delaytemp[i] + _delayList[i] / 2f < Time.time)
+                        if (_elapsed[i] + _delayList[i] / 2f < Time.time)
                         {
                             // The sprite is swapped only after the fade-out has had its half of
                             // the delay, so the change happens while the image is invisible.
                             _animationComponentTarget[i].sprite = _animationList[i][_playing[i]];
                             _animationComponentTarget[i].CrossFadeAlpha(1, _delayList[i] / 2f, false);
-                            _delaytemp[i] = Time.time * -1;
+                            _elapsed[i] = Time.time * -1;
                         }
                     }
                     else
@@ -83,9 +83,9 @@ public class SpriteAnimation : MonoBehaviour
                         // Negating recovers the fade-in start plus half the delay. For a fade-in
                         // begun at time 10 with delay 6, the stored value is -10 and the frame
                         // ends at (-10 - 3) * -1 = 13.
-                        if (((_delaytemp[i] - _delayList[i] / 2f) * -1 <= Time.time))
+                        if (((_elapsed[i] - _delayList[i] / 2f) * -1 <= Time.time))
                         {
-                            _delaytemp[i] = 0;
+                            _elapsed[i] = 0;
                             if ((_playing[i] + 1) != _animationList[i].Count)
                             {
                                 _playing[i]++;
@@ -110,9 +110,9 @@ public class SpriteAnimation : MonoBehaviour
                     // The counter starts at 0 and counts up to the delay, so with delay 6 a new
                     // sprite is shown on every seventh step, including the first. With delay 0, a
                     // new sprite is shown on every step.
-                    if (_delaytemp[i] >= _delayList[i])
+                    if (_elapsed[i] >= _delayList[i])
                     {
-                        _delaytemp[i] = 0;
+                        _elapsed[i] = 0;
                         _animationComponentTarget[i].sprite = _animationList[i][_playing[i]];
                         if ((_playing[i] + 1) != _animationList[i].Count)
                         {
@@ -133,7 +133,7 @@ public class SpriteAnimation : MonoBehaviour
                     }
                     else
                     {
-                        _delaytemp[i]++;
+                        _elapsed[i]++;
                     }
                 }
             }
@@ -151,16 +151,16 @@ public class SpriteAnimation : MonoBehaviour
     /// It gives the clone the outline sprite and color, then returns it for the caller to place and
     /// remove.
     /// </summary>
-    public GameObject AddOutline(GameObject target, Color clr, Sprite OutLine)
+    public GameObject AddOutline(GameObject target, Color clr, Sprite outline)
     {
-        GameObject _spine = Instantiate(target, target.transform.position, Quaternion.identity) as GameObject;
-        _spine.transform.parent = target.transform.parent;
-        _spine.transform.localScale = new Vector3(1f, 1f, 1f);
-        _spine.AddComponent<Outline>();
-        Image _image = _spine.GetComponent<Image>();
-        _image.sprite = OutLine;
-        _image.color = clr;
-        return _spine;
+        GameObject copy = Instantiate(target, target.transform.position, Quaternion.identity);
+        copy.transform.parent = target.transform.parent;
+        copy.transform.localScale = new Vector3(1f, 1f, 1f);
+        copy.AddComponent<Outline>();
+        Image image = copy.GetComponent<Image>();
+        image.sprite = outline;
+        image.color = clr;
+        return copy;
     }
 
 
@@ -181,7 +181,7 @@ public class SpriteAnimation : MonoBehaviour
         _animationTarget.Add(animTarget);
         _animationList.Add(animList);
         _delayList.Add(delay);
-        _delaytemp.Add(0);
+        _elapsed.Add(0);
         _playing.Add(0);
         _destroy.Add(destroy);
     }
@@ -190,11 +190,11 @@ public class SpriteAnimation : MonoBehaviour
     /// Looping entries are reset to their first sprite, while non-looping ones keep the last frame
     /// shown. Passing destroy as true only prevents MainMonkey from restarting.
     /// </summary>
-    public void StopAnimation(GameObject animList, Boolean destroy = false)
+    public void StopAnimation(GameObject animTarget, Boolean destroy = false)
     {
         for (int i = 0; i < _animationTarget.Count; i++)
         {
-            if (_animationTarget[i] == animList)
+            if (_animationTarget[i] == animTarget)
             {
                 if (_loop[i])
                 {
@@ -206,24 +206,24 @@ public class SpriteAnimation : MonoBehaviour
                 _animationComponentTarget.RemoveAt(i);
 
                 // The target is captured before removal so the name checks below still work.
-                GameObject temp = _animationTarget[i];
+                GameObject target = _animationTarget[i];
 
 
                 _destroy.RemoveAt(i);
                 _animationTarget.RemoveAt(i);
                 _animationList.RemoveAt(i);
                 _delayList.RemoveAt(i);
-                _delaytemp.RemoveAt(i);
+                _elapsed.RemoveAt(i);
                 _playing.RemoveAt(i);
-                if (temp.name.Equals("BonusMOnkey"))
+                if (target.name.Equals("BonusMOnkey"))
                 {
                     FindObjectOfType<Bonus>().EndAnim();
                 }
-                if(temp.name.Equals("MainMonkey") && !destroy)
+                if(target.name.Equals("MainMonkey") && !destroy)
                 {
                     // The restarted idle clip is non-looping with delay 6, so it chains another
                     // random clip each time it ends.
-                    StartAnimation(temp, MonkeyAnim[UnityEngine.Random.Range(0, 4)], 6, false, true, false);
+                    StartAnimation(target, MonkeyAnim[UnityEngine.Random.Range(0, 4)], 6, false, true, false);
                 }
             }
         }
@@ -233,11 +233,11 @@ public class SpriteAnimation : MonoBehaviour
     /// Turning looping off lets a running animation finish at its last frame and stop. For
     /// MainMonkey, that hands over to the idle clips.
     /// </summary>
-    public void ChangeLoop(GameObject animList)
+    public void ChangeLoop(GameObject animTarget)
     {
         for (int i = 0; i < _animationTarget.Count; i++)
         {
-            if (_animationTarget[i] == animList)
+            if (_animationTarget[i] == animTarget)
             {
                 _loop[i] = !_loop[i];
             }
