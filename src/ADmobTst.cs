@@ -1,9 +1,9 @@
 /*
  * Loads a top-positioned banner and an interstitial through Google Mobile Ads. RequestBanner
- * replaces the banner with a newly loading one, then loads a fresh interstitial through _request;
- * requestNewInterstitial leaves an interstitial that is still loading alone, else shows the current
- * one, if one exists yet, and at once replaces it with a freshly loading one, so each instance is
- * shown only once. A replaced ad is destroyed.
+ * replaces the banner with a newly loading one, then loads a fresh interstitial through
+ * RequestInterstitial; requestNewInterstitial leaves an interstitial that is still loading alone,
+ * else shows the current one, if one exists yet, and at once replaces it with a freshly loading one,
+ * so each instance is shown only once. A replaced ad is destroyed.
  */
 using UnityEngine;
 using GoogleMobileAds.Api;
@@ -44,7 +44,7 @@ public class ADmobTst : MonoBehaviour
         AdRequest request = new AdRequest.Builder().Build();
 
         bannerView.LoadAd(request);
-        _request();
+        RequestInterstitial();
     }
 
     public void requestNewInterstitial()
@@ -54,10 +54,10 @@ public class ADmobTst : MonoBehaviour
             return;
         }
         mInterstitialAd?.Show();
-        _request();
+        RequestInterstitial();
     }
 
-    private void _request()
+    private void RequestInterstitial()
     {
         print("ShowInterstitia");
         string adUnitId = "ca-app-pub-0000000000000000/1111111111";
